@@ -1,0 +1,12 @@
+using System;
+
+namespace TalriLix
+{
+    public class CTPInvoicesGetcodeObj : ICTPInvoicesGetcodeObj
+    {
+        public String apiKey { get; set; }
+        public string companyId { get; set; }
+        public string customerId { get; set; }
+        public string invoiceId { get; set; }
+    }
+}

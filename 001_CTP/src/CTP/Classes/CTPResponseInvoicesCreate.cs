@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public class CTPResponseInvoicesCreate : CTPResponseCommon, ICTPResponseInvoicesCreate
+    {
+        public string clickToPayLinkCode { get; set; }
+    }
+}

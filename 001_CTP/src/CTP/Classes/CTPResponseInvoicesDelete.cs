@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public class CTPResponseInvoicesDelete : CTPResponseCommon, ICTPResponseInvoicesDelete
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public class CTPResponseInvoicesGetcode : CTPResponseCommon, ICTPResponseInvoicesGetcode
+    {
+        public string clickToPayLinkCode { get; set; }
+    }
+}

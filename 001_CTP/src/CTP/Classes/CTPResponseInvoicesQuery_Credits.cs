@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public class CTPResponseInvoicesQuery_Credits : ICTPResponseInvoicesQuery_Credits
+    {
+    }
+}

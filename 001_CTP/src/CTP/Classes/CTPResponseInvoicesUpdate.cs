@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public class CTPResponseInvoicesUpdate : CTPResponseCommon, ICTPResponseInvoicesUpdate
+    {
+        public string clickToPayLinkCode { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public class CTPResponsePaymentsMarkRetrieved : CTPResponseCommon, ICTPResponsePaymentsMarkRetrieved
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public class CTPResponsePaymentsReverse : CTPResponseCommon, ICTPResponsePaymentsReverse
+    {
+    }
+}

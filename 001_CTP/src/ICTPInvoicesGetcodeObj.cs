@@ -1,0 +1,10 @@
+namespace TalriLix
+{
+    public interface ICTPInvoicesGetcodeObj
+    {
+        string apiKey { get; set; }
+        string companyId { get; set; }
+        string invoiceId { get; set; }
+        string customerId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalriLix
+{
+    public interface ICTPPaymentsReverseObj
+    {
+        string apiKey { get; set; }
+        string id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public interface ICTPResponseInvoicesCreate : ICTPResponseCommon
+    {
+        string clickToPayLinkCode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public interface ICTPResponseInvoicesGetcode : ICTPResponseCommon
+    {
+        string clickToPayLinkCode { get; set; }
+    }
+}

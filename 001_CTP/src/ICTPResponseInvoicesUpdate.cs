@@ -1,0 +1,7 @@
+namespace TalriLix
+{
+    public interface ICTPResponseInvoicesUpdate : ICTPResponseCommon
+    {
+        string clickToPayLinkCode { get; set; }
+    }
+}

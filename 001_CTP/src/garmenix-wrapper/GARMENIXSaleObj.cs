@@ -1,0 +1,258 @@
+namespace TalriLix
+{
+    using System;
+    using System.Collections;
+    using System.Linq;
+
+    public class GARMENIXLevel3LineItemDetailObj : IAPSLevel3LineItemDetailObj
+    {
+        /// <summary>
+        /// The line item number
+        /// </summary>
+        public string line_item_number { get; set; }
+
+        /// <summary>
+        /// The product code
+        /// </summary>
+        public string item_product_code { get; set; }
+
+        /// <summary>
+        /// The item description
+        /// </summary>
+        public string item_description { get; set; }
+
+        /// <summary>
+        /// The commodity code
+        /// </summary>
+        public string item_commodity_code { get; set; }
+
+        /// <summary>
+        /// The unit of measure
+        /// </summary>
+        public string item_unit_of_measure { get; set; }
+
+        /// <summary>
+        /// The unit cost
+        /// </summary>
+        public string item_unit_cost { get; set; }
+
+        /// <summary>
+        /// The quantity
+        /// </summary>
+        public string item_quantity { get; set; }
+
+        /// <summary>
+        /// The total amount
+        /// </summary>
+        public string item_total_amount { get; set; }
+
+        /// <summary>
+        /// The tax amount
+        /// </summary>
+        public string item_tax_amount { get; set; }
+
+        /// <summary>
+        /// The tax rate
+        /// </summary>
+        public string item_tax_rate { get; set; }
+
+        /// <summary>
+        /// The discount amount
+        /// </summary>
+        public string item_discount_amount { get; set; }
+
+        /// <summary>
+        /// The discount rate
+        /// </summary>
+        public string item_discount_rate { get; set; }
+
+        /// <summary>
+        /// The tax type
+        /// </summary>
+        public string item_tax_type { get; set; }
+
+        /// <summary>
+        /// The alternate tax id
+        /// </summary>
+        public string item_alternate_tax_id { get; set; }
+    }
+
+    public class GARMENIXSaleObj : IAPSSaleObj
+    {
+        /// <summary>
+        /// Required, the Vault id that was returned in a response for the add customer to vault method
+        /// </summary>
+        public string garmenix_customer_vault_id { get; set; }
+
+        /// <summary>
+        /// Required, the amount
+        /// </summary>
+        public double garmenix_amount { get; set; }
+
+        /// <summary>
+        /// Required, the currency
+        /// </summary>
+        public string garmenix_currency { get; set; }
+
+        /// <summary>
+        /// Optional, the order description
+        /// </summary>
+        public string garmenix_order_description { get; set; }
+
+        /// <summary>
+        /// Required, this is your invoice/order number that you can assign to the transaction
+        /// </summary>
+        public string garmenix_orderid { get; set; }
+
+        /// <summary>
+        /// Optional, the cvv of the customer's card
+        /// </summary>
+        public string garmenix_cvv { get; set; }
+
+        /// <summary>
+        /// Required, set to true to include the level 3 fields, or to false to leave them out
+        /// </summary>
+        public bool include_level3_fields { get; set; }
+
+        /// <summary>
+        /// Required, the purchase order number
+        /// </summary>
+        public string level3_ponumber { get; set; }
+
+        /// <summary>
+        /// Required, the invoice the customer is paying for. This might be the same as the order ID. 
+        /// </summary>
+        public string level3_orderid { get; set; }
+
+        /// <summary>
+        /// Required, the shipping first name
+        /// </summary>
+        public string level3_shipping_first_name { get; set; }
+
+        /// <summary>
+        /// Required, the shipping last name
+        /// </summary>
+        public string level3_shipping_last_name { get; set; }
+
+
+        /// <summary>
+        /// Required, the shipping company
+        /// </summary>
+        public string level3_shipping_company { get; set; }
+
+        /// <summary>
+        /// Required, the shipping address1
+        /// </summary>
+        public string level3_shipping_address1 { get; set; }
+
+        /// <summary>
+        /// Required, the shipping address2
+        /// </summary>
+        public string level3_shipping_address2 { get; set; }
+
+        /// <summary>
+        /// Required, the shipping city
+        /// </summary>
+        public string level3_shipping_city { get; set; }
+
+        /// <summary>
+        /// Required, the shipping state
+        /// </summary>
+        public string level3_shipping_state { get; set; }
+
+        /// <summary>
+        /// Required, the shipping email
+        /// </summary>
+        public string level3_shipping_email { get; set; }
+
+        /// <summary>
+        /// Required, the shipping country
+        /// </summary>
+        public string level3_shipping_country { get; set; }
+
+        /// <summary>
+        /// Required, the shipping postal
+        /// </summary>
+        public string level3_shipping_postal { get; set; }
+
+        /// <summary>
+        /// Required, the ship from postal
+        /// </summary>
+        public string level3_ship_from_postal { get; set; }
+
+        /// <summary>
+        /// Required, the summary of the classification, set to '99999'
+        /// </summary>
+        public string level3_summary_commodity_code { get; set; }
+
+        /// <summary>
+        /// Required, the freight/shipping cost
+        /// </summary>
+        public string level3_shipping_amount { get; set; }
+
+        /// <summary>
+        /// Required, the tax amount
+        /// </summary>
+        public string level3_tax { get; set; }
+
+        /// <summary>
+        /// Required, the duty amount if applicable
+        /// </summary>
+        public string level3_duty_amount { get; set; }
+
+        /// <summary>
+        /// Required, the discount amount if applicable
+        /// </summary>
+        public string level3_discount_amount { get; set; }
+
+        /// <summary>
+        /// Required, the national tax amount
+        /// </summary>
+        public string level3_national_tax_amount { get; set; }
+
+        /// <summary>
+        /// Required, the alternate tax amount
+        /// </summary>
+        public string level3_alternate_tax_amount { get; set; }
+
+        /// <summary>
+        /// Required, the alternate tax id
+        /// </summary>
+        public string level3_alternate_tax_id { get; set; }
+
+        /// <summary>
+        /// Required, the tax amount of Value-added tax
+        /// </summary>
+        public string level3_vat_tax_amount { get; set; }
+
+        /// <summary>
+        /// Required, the rate of value-added tax
+        /// </summary>
+        public string level3_vat_tax_rate { get; set; }
+
+        /// <summary>
+        /// Required, this is the reference number for the tax
+        /// </summary>
+        public string level3_vat_invoice_reference_number { get; set; }
+
+        /// <summary>
+        /// Required, the registration of the customer for tax purposes
+        /// </summary>
+        public string level3_customer_vat_registration { get; set; }
+
+        /// <summary>
+        /// Required, the registration of the company for tax purposes
+        /// </summary>
+        public string level3_merchant_vat_registration { get; set; }
+
+        /// <summary>
+        /// Required, the order date 
+        /// </summary>
+        public string level3_order_date { get; set; }
+
+        /// <summary>
+        /// Required, the the Array of line items
+        /// </summary>
+        public ArrayList level3_line_items { get; set; }
+    }
+}
