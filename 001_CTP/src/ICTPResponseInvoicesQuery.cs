@@ -17,6 +17,10 @@ namespace TalriLix
         decimal remainingBalance { get; set; }
     }
 
+    public interface ICTPResponseInvoicesQuery_Credits
+    {
+    }
+
     public interface ICTPResponseInvoicesQuery_Payments
     {
         string accountName { get; set; }

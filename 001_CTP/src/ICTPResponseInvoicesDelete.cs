@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public interface ICTPResponseInvoicesDelete : ICTPResponseCommon
+    {
+    }
+}

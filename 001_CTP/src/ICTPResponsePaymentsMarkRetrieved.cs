@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public interface ICTPResponsePaymentsMarkRetrieved : ICTPResponseCommon
+    {
+    }
+}

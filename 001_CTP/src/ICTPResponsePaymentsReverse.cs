@@ -1,0 +1,6 @@
+namespace TalriLix
+{
+    public interface ICTPResponsePaymentsReverse : ICTPResponseCommon
+    {
+    }
+}
