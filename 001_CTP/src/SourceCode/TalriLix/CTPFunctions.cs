@@ -344,7 +344,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -432,7 +432,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -513,7 +513,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -578,7 +578,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -643,7 +643,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -695,7 +695,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -754,7 +754,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }
@@ -808,7 +808,7 @@ namespace TalriLix
                     retObj.errorMessage = response_common.errorMessage;
                     retObj.statusClassCode = response_common.statusClassCode;
                     retObj.statusCodeEnum = response_common.statusCodeEnum;
-                    retObj.statusCode = response_common.statusCode;
+                    retObj.statusCode = (decimal)response_common.statusCodeEnum;
                     retObj.statusCodeDesc = response_common.statusCodeDesc;
                     retObj.exceptionId = response_common.exceptionId;
                 }

@@ -692,7 +692,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(sale_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(sale_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(sale_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(sale_obj.level3_vat_invoice_reference_number))
@@ -960,7 +960,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(auth_sale_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(auth_sale_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(auth_sale_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(auth_sale_obj.level3_vat_invoice_reference_number))
@@ -1208,7 +1208,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(capture_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(capture_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(capture_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(capture_obj.level3_vat_invoice_reference_number))
@@ -1408,7 +1408,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(refund_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(refund_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(refund_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(refund_obj.level3_vat_invoice_reference_number))
@@ -1636,7 +1636,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(credit_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(credit_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(credit_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(credit_obj.level3_vat_invoice_reference_number))
@@ -2052,7 +2052,7 @@ namespace TalriLix
 
                     if (!String.IsNullOrEmpty(update_obj.level3_vat_tax_rate))
                     {
-                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate =" + getString(update_obj.level3_vat_tax_rate));
+                        transaction_request = String.Concat(transaction_request, "&vat_tax_rate=" + getString(update_obj.level3_vat_tax_rate));
                     }
 
                     if (!String.IsNullOrEmpty(update_obj.level3_vat_invoice_reference_number))
