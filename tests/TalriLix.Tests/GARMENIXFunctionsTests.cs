@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TalriLix.Tests
@@ -147,6 +150,30 @@ namespace TalriLix.Tests
             GARMENIXFunctionsResponse updated = garmenix.UpdateTransaction(update);
             Assert.Equal(GARMENIXFunctionsStatusCode.GARMENIX_Transaction_Approved, updated.status);
             Assert.Equal(transactionid, updated.garmenix_transactionid);
+        }
+
+        [Fact]
+        public void DebugPrintingShowsEachRequestInAMessageBox()
+        {
+            garmenix.Debug_Print_Request_String(true);
+            List<Form> shown = new List<Form>();
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    shown.Add(box);
+                    box.Close();
+                }
+            };
+            closer.Start();
+            GARMENIXFunctionsResponse added = garmenix.AddCardCustomerToVault(Customer(GoodCard, NextYear()));
+            Assert.Single(shown);
+            Assert.Equal(GARMENIXFunctionsStatusCode.GARMENIX_Transaction_Approved, added.status);
+            garmenix.Debug_Print_Request_String(false);
+            garmenix.DeleteCardCustomerInVault(added.garmenix_customer_vault_id);
+            closer.Stop();
+            Assert.Single(shown);
         }
 
         [Fact]
