@@ -46,12 +46,9 @@ namespace PaymentServers
             {
                 return Status(20000, "Authorization failure");
             }
-            if (!operation.StartsWith("payments/") || operation == "payments/query")
+            if ((!operation.StartsWith("payments/") || operation == "payments/query") && Text(rq, "companyId") != companyId)
             {
-                if (Text(rq, "companyId") != companyId)
-                {
-                    return Status(50002, "Company does not exist");
-                }
+                return Status(50002, "Company does not exist");
             }
             rq.Remove("apiKey");
             Dictionary<string, object> invoice;
