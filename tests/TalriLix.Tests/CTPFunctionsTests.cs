@@ -62,6 +62,9 @@ namespace TalriLix.Tests
             Assert.Equal(1, created.statusClassCode);
             Assert.False(string.IsNullOrEmpty(created.clickToPayLinkCode));
             Assert.Equal(120m, Query("INV-1").outstandingAmount);
+            Assert.Equal("2027-01-31T00:00:00.0000000Z", invoice.dueDate);
+            Create("INV-É", 10);
+            Create("INV-È", 10);
         }
 
         [Fact]

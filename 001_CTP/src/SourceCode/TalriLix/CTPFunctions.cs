@@ -84,7 +84,7 @@ namespace TalriLix
             string body = string.Empty;
             try
             {
-                ASCIIEncoding encoding = new ASCIIEncoding();
+                UTF8Encoding encoding = new UTF8Encoding();
                 byte[] postByteArray = encoding.GetBytes(request_string);
 
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -252,7 +252,7 @@ namespace TalriLix
             }
             DateTime raw_dt = DateTime.SpecifyKind(new DateTime(yr, mth, day, hr, min, sec), DateTimeKind.Utc);
             DateTime roundtrip_dt = DateTime.Parse(raw_dt.ToString("o"), null, System.Globalization.DateTimeStyles.RoundtripKind);
-            return roundtrip_dt.ToString();
+            return roundtrip_dt.ToString("o");
         }
         public void CTPInit(string ctp_api_url)
         {
