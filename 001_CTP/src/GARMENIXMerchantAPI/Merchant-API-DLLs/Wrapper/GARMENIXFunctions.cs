@@ -275,6 +275,12 @@ namespace TalriLix
                 GARMENIXFunctionsResponse f_response = new GARMENIXFunctionsResponse();
                 try
                 {
+                    if (ex.Response == null)
+                    {
+                        f_response.status = GARMENIXFunctionsStatusCode.HTTP_Exception;
+                        f_response.message = "Send_GARMENIX_HTTP_Request Web Exception (1): " + ex.Message;
+                        return f_response;
+                    }
                     using (Stream resp = ((HttpWebResponse)ex.Response).GetResponseStream())
                     {
                         using (StreamReader sr = new StreamReader(resp))
