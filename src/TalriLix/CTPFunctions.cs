@@ -251,8 +251,7 @@ namespace TalriLix
                 sec = Convert.ToInt32(datetime.Substring(12, 2));
             }
             DateTime raw_dt = DateTime.SpecifyKind(new DateTime(yr, mth, day, hr, min, sec), DateTimeKind.Utc);
-            DateTime roundtrip_dt = DateTime.Parse(raw_dt.ToString("o"), null, System.Globalization.DateTimeStyles.RoundtripKind);
-            return roundtrip_dt.ToString("o");
+            return raw_dt.ToString("o");
         }
         public void CTPInit(string ctp_api_url)
         {
@@ -864,7 +863,7 @@ namespace TalriLix
             }
             catch (Exception ex)
             {
-                obj.errorMessage = obj.errorMessage + Environment.NewLine + ex.Message.ToString().Trim();
+                obj.errorMessage = obj.errorMessage + Environment.NewLine + ex.Message.Trim();
             }
             try
             {
@@ -893,7 +892,7 @@ namespace TalriLix
                         amount = g.Sum(x => x.amount),
                         id = string.Join(",", g.Select(i => i.id))
                     })
-                    .OrderBy(x => x.invoiceId).ThenBy(x => x.paymentType).ThenBy(x => x.paymentCode).Select(x => x);
+                    .OrderBy(x => x.invoiceId).ThenBy(x => x.paymentType).ThenBy(x => x.paymentCode);
                     obj.paidInvoicesList = new List<ICTPResponsePaidInvoices>();
                     obj.paidInvoices = new ArrayList();
                     foreach (var paid_invoice in group)
@@ -913,7 +912,7 @@ namespace TalriLix
             }
             catch (Exception ex)
             {
-                obj.errorMessage = obj.errorMessage + Environment.NewLine + ex.Message.ToString().Trim();
+                obj.errorMessage = obj.errorMessage + Environment.NewLine + ex.Message.Trim();
             }
             return obj;
         }

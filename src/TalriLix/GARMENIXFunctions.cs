@@ -31,8 +31,7 @@ namespace TalriLix
                 string finalString = string.Empty;
                 for (int i = 0; i < encryptedString.Length; i += 4)
                 {
-                    string hexChar = string.Empty;
-                    hexChar = encryptedString.Substring(i, 4);
+                    string hexChar = encryptedString.Substring(i, 4);
                     int hexVal = Convert.ToInt32(hexChar, 16);
                     char character = Convert.ToChar(hexVal);
                     finalString += character;
@@ -57,8 +56,7 @@ namespace TalriLix
             try
             {
                 StringBuilder sb = new StringBuilder();
-                string text = plainString;
-                foreach (char c in text)
+                foreach (char c in plainString)
                 {
                     //extract all the charaters and translate it per number in a hexadecimal system
                     //so this.aa => 00610061 in hex
@@ -381,8 +379,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_country";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=add_customer&payment=creditcard";
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=add_customer&payment=creditcard";
                 transaction_request = String.Concat(transaction_request, "&ccnumber=" + getString(cust_obj.garmenix_ccnumber));
                 transaction_request = String.Concat(transaction_request, "&ccexp=" + getString(cust_obj.garmenix_ccexp));
                 transaction_request = String.Concat(transaction_request, "&currency=" + getString(cust_obj.garmenix_currency));
@@ -432,9 +429,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_customer_vault_id";
                     return f_response;
                 }
-                String transaction_request = "";
-
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=update_customer&customer_vault_id=" + getString(cust_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=update_customer&customer_vault_id=" + getString(cust_obj.garmenix_customer_vault_id);
 
                 if (!String.IsNullOrEmpty(cust_obj.garmenix_ccnumber))
                 {
@@ -516,8 +511,7 @@ namespace TalriLix
                     f_response.message = "Missing field: customer_vault_id";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=delete_customer&customer_vault_id=" + getString(customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&customer_vault=delete_customer&customer_vault_id=" + getString(customer_vault_id);
                 return Send_GARMENIX_HTTP_Request(transaction_request);
             }
             catch (Exception e)
@@ -567,8 +561,7 @@ namespace TalriLix
                     curandpro = "garmenix" + sale_obj.garmenix_currency.ToLower();
                 }
 
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=sale&customer_vault_id=" + getString(sale_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=sale&customer_vault_id=" + getString(sale_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&currency=" + getString(sale_obj.garmenix_currency));
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(sale_obj.garmenix_amount));
                 transaction_request = String.Concat(transaction_request, "&orderid=" + getString(sale_obj.garmenix_orderid));
@@ -836,8 +829,7 @@ namespace TalriLix
                     curandpro = "garmenix" + auth_sale_obj.garmenix_currency.ToLower();
                 }
 
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=auth&customer_vault_id=" + getString(auth_sale_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=auth&customer_vault_id=" + getString(auth_sale_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&currency=" + getString(auth_sale_obj.garmenix_currency));
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(auth_sale_obj.garmenix_amount));
                 transaction_request = String.Concat(transaction_request, "&orderid=" + getString(auth_sale_obj.garmenix_orderid));
@@ -1090,8 +1082,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_amount";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=capture&customer_vault_id=" + getString(capture_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=capture&customer_vault_id=" + getString(capture_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&transactionid=" + getString(capture_obj.garmenix_transactionid));
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(capture_obj.garmenix_amount));
 
@@ -1336,8 +1327,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_amount";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=refund&customer_vault_id=" + getString(refund_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=refund&customer_vault_id=" + getString(refund_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&transactionid=" + getString(refund_obj.garmenix_transactionid));
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(refund_obj.garmenix_amount));
                 if (refund_obj.include_level3_fields == true)
@@ -1528,8 +1518,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_transactionid";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=void&customer_vault_id=" + getString(void_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=void&customer_vault_id=" + getString(void_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&transactionid=" + getString(void_obj.garmenix_transactionid));
                 return Send_GARMENIX_HTTP_Request(transaction_request);
             }
@@ -1559,8 +1548,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_amount";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=credit&customer_vault_id=" + getString(credit_obj.garmenix_customer_vault_id);
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=credit&customer_vault_id=" + getString(credit_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(credit_obj.garmenix_amount));
 
                 if (!String.IsNullOrEmpty(credit_obj.garmenix_cvv))
@@ -1764,8 +1752,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_currency";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=validate";
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=validate";
                 transaction_request = String.Concat(transaction_request, "&ccnumber=" + getString(validate_obj.garmenix_ccnumber));
                 transaction_request = String.Concat(transaction_request, "&ccexp=" + getString(validate_obj.garmenix_ccexp));
                 transaction_request = String.Concat(transaction_request, "&currency=" + getString(validate_obj.garmenix_currency));
@@ -1835,8 +1822,7 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_transactionid";
                     return f_response;
                 }
-                String transaction_request = "";
-                transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=update";
+                String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=update";
                 transaction_request = String.Concat(transaction_request, "&transactionid=" + getString(update_obj.garmenix_transactionid));
                 if (!String.IsNullOrEmpty(update_obj.garmenix_tracking_number))
                 {
