@@ -83,9 +83,9 @@ namespace TalriLix
             GARMENIX_API_URL = garmenix_api_url;
         }
 
-        public void Debug_Print_Request_String(bool temp)
+        public void Debug_Print_Request_String(bool enabled)
         {
-            debug_print_request_string = temp;
+            debug_print_request_string = enabled;
         }
         private String getString(Object val)
         {
@@ -555,17 +555,17 @@ namespace TalriLix
                     f_response.message = "Missing field: garmenix_orderid";
                     return f_response;
                 }
-                String curandpro = "";
+                String processor_id = "";
                 if (!String.IsNullOrEmpty(getString(sale_obj.garmenix_currency)))
                 {
-                    curandpro = "garmenix" + sale_obj.garmenix_currency.ToLower();
+                    processor_id = "garmenix" + sale_obj.garmenix_currency.ToLower();
                 }
 
                 String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=sale&customer_vault_id=" + getString(sale_obj.garmenix_customer_vault_id);
                 transaction_request = String.Concat(transaction_request, "&currency=" + getString(sale_obj.garmenix_currency));
                 transaction_request = String.Concat(transaction_request, "&amount=" + getString(sale_obj.garmenix_amount));
                 transaction_request = String.Concat(transaction_request, "&orderid=" + getString(sale_obj.garmenix_orderid));
-                transaction_request = String.Concat(transaction_request, "&processor_id=" + getString(curandpro));
+                transaction_request = String.Concat(transaction_request, "&processor_id=" + getString(processor_id));
 
                 if (!String.IsNullOrEmpty(sale_obj.garmenix_order_description))
                 {
@@ -823,10 +823,10 @@ namespace TalriLix
                     return f_response;
                 }
 
-                String curandpro = "";
+                String processor_id = "";
                 if (!String.IsNullOrEmpty(getString(auth_sale_obj.garmenix_currency)))
                 {
-                    curandpro = "garmenix" + auth_sale_obj.garmenix_currency.ToLower();
+                    processor_id = "garmenix" + auth_sale_obj.garmenix_currency.ToLower();
                 }
 
                 String transaction_request = "username=" + getString(username) + "&password=" + getString(password) + "&type=auth&customer_vault_id=" + getString(auth_sale_obj.garmenix_customer_vault_id);
@@ -837,7 +837,7 @@ namespace TalriLix
                 {
                     transaction_request = String.Concat(transaction_request, "&order_description=" + getString(auth_sale_obj.garmenix_order_description));
                 }
-                transaction_request = String.Concat(transaction_request, "&processor_id=" + getString(curandpro));
+                transaction_request = String.Concat(transaction_request, "&processor_id=" + getString(processor_id));
 
                 if (!String.IsNullOrEmpty(auth_sale_obj.garmenix_cvv))
                 {

@@ -8,7 +8,7 @@ namespace TalriLix
         void GARMENIXInit(string u, string p, string garmenix_api_url);
         GARMENIXEncryption GARMENIX_Decrypt(string encryptedString);
         GARMENIXEncryption GARMENIX_Encrypt(string plainString);
-        void Debug_Print_Request_String(bool temp);
+        void Debug_Print_Request_String(bool enabled);
         void add_Level3_Sale_Line_Item_Detail(GARMENIXSaleObj obj, GARMENIXLevel3LineItemDetailObj line_item);
         void add_Level3_Auth_Line_Item_Detail(GARMENIXAuthorizeSaleObj obj, GARMENIXLevel3LineItemDetailObj line_item);
         void add_Level3_Credit_Line_Item_Detail(GARMENIXCreditObj obj, GARMENIXLevel3LineItemDetailObj line_item);
