@@ -116,7 +116,7 @@ namespace TalriLix
                     {
                         if (webex1.Response != null)
                         {
-                            using (Stream errorResponse = (webex1.Response as HttpWebResponse).GetResponseStream())
+                            using (Stream errorResponse = webex1.Response.GetResponseStream())
                             {
                                 using (StreamReader erreader = new StreamReader(errorResponse))
                                 {
@@ -151,7 +151,7 @@ namespace TalriLix
                 }
                 try
                 {
-                    using (StreamReader sr = new StreamReader(((HttpWebResponse)httpReq.GetResponse()).GetResponseStream()))
+                    using (StreamReader sr = new StreamReader(httpReq.GetResponse().GetResponseStream()))
                     {
                         body = sr.ReadToEnd();
                         sr.Close();
@@ -165,7 +165,7 @@ namespace TalriLix
                     {
                         if (webex2.Response != null)
                         {
-                            using (Stream errorResponse = (webex2.Response as HttpWebResponse).GetResponseStream())
+                            using (Stream errorResponse = webex2.Response.GetResponseStream())
                             {
                                 using (StreamReader erreader = new StreamReader(errorResponse))
                                 {
@@ -203,7 +203,7 @@ namespace TalriLix
             {
                 try
                 {
-                    using (Stream errorResponse = (webexCommon.Response as HttpWebResponse).GetResponseStream())
+                    using (Stream errorResponse = webexCommon.Response.GetResponseStream())
                     {
                         using (StreamReader erreader = new StreamReader(errorResponse))
                         {

@@ -168,7 +168,7 @@ namespace TalriLix
             {
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(request_string);
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(GARMENIX_API_URL);
+                WebRequest request = WebRequest.Create(GARMENIX_API_URL);
                 request.Method = "POST";
                 request.ContentLength = bytes.Length;
                 request.ContentType = "application/x-www-form-urlencoded";
@@ -197,7 +197,7 @@ namespace TalriLix
                     {
                         if (ex.Response != null)
                         {
-                            using (Stream resp = ((HttpWebResponse)ex.Response).GetResponseStream())
+                            using (Stream resp = ex.Response.GetResponseStream())
                             {
                                 using (StreamReader sr = new StreamReader(resp))
                                 {
@@ -228,7 +228,7 @@ namespace TalriLix
                     return f_response;
                 }
 
-                using (StreamReader reader = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
+                using (StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream()))
                 {
                     resultParam = reader.ReadToEnd();
                     reader.Close();
@@ -279,7 +279,7 @@ namespace TalriLix
                         f_response.message = "Send_GARMENIX_HTTP_Request Web Exception (1): " + ex.Message;
                         return f_response;
                     }
-                    using (Stream resp = ((HttpWebResponse)ex.Response).GetResponseStream())
+                    using (Stream resp = ex.Response.GetResponseStream())
                     {
                         using (StreamReader sr = new StreamReader(resp))
                         {
